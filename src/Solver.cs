@@ -3816,9 +3816,11 @@ namespace com.savour.games
                     probados = new List<int>();
                     if (atorado)
                     {
-                        // Backtracking moves up one row and back to column 0. The yy set here is
-                        // used as it stands, because the loop increment only runs at the end of
-                        // the body.
+                        // Backtracking moves up to the row above the stuck one and back to column 0.
+                        // After a dead end at the last column the loop has already passed to the next
+                        // row (yy == 0), so it goes up one more. The yy set here is used as it stands,
+                        // because the loop increment only runs at the end of the body.
+                        if (yy == 0) xx--;//la fila atascada es la anterior
                         xx--;//fila anterior
                         yy = 0;//primera columna
 
