@@ -741,20 +741,23 @@ namespace com.savour.games
         }
 
         /// <summary>
-        /// Checks rows only: each row must hold every value 1..9 exactly once. Columns and boxes
-        /// are not checked here.
+        /// Checks rows, columns and boxes: each must hold every value 1..9 exactly once.
         /// </summary>
         private bool isValidSudoku(ref int[,] platform)
         {
             for (int i = 0; i < 9; i++)
             {
-                //Array donde guardamos los valores de cada posición
+                //Array donde guardamos los valores de cada posición (fila i, columna i y cubo i)
                 int[] item = new int[9];
+                int[] itemColumna = new int[9];
+                int[] itemCubo = new int[9];
                 for (int j = 0; j < 9; j++)
                 {
                     // Precondition: every cell is 1..9. A 0 would index -1, and a value above 9
                     // would index past the end.
                     item[platform[i, j] - 1]++;
+                    itemColumna[platform[j, i] - 1]++;
+                    itemCubo[platform[(i / 3) * 3 + j / 3, (i % 3) * 3 + j % 3] - 1]++;
                 }
                 //Se comprueban todos los hueco de la tabla, si alguno tiene más de 1 o ninguno quiere decir 
                 //que hay un valor repetido, por lo tanto el sudoku no es válido
@@ -762,7 +765,7 @@ namespace com.savour.games
                 {
                     // With nine cells and nine slots, a count of 0 in one slot means some other
                     // slot has a count above 1, so either test alone finds a duplicate.
-                    if (item[q] > 1 || item[q] == 0)
+                    if (item[q] > 1 || item[q] == 0 || itemColumna[q] != 1 || itemCubo[q] != 1)
                     {
                         return false;
                     }
