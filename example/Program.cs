@@ -28,7 +28,7 @@ namespace com.savour.games.example
                 Imprimir(sol);
                 return 0;
             }
-            if (args.Length != 1 || args[0].Length != 81 || !args[0].All(char.IsDigit))
+            if (args.Length != 1 || args[0].Length != 81 || !args[0].All(c => c >= '0' && c <= '9'))
             {
                 Console.Error.WriteLine("Uso: Example.exe [81 dígitos, fila a fila, 0 = casilla vacía]");
                 return 1;
