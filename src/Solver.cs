@@ -401,15 +401,6 @@ namespace com.savour.games
             // itself.
             sudoku = (int[,])platform.Clone();
 
-            for (int i = 0; i < 9; i++)
-            {
-                for (int j = 0; j < 9; j++)
-                {
-                    // midStore starts as plain ints, so 0 marks an empty cell until SolveForCube
-                    // swaps in a candidate list.
-                    midStore[i, j] = platform[i, j];
-                }
-            }
             bool Solved = Solve(ref platform);
             int veces = 0;
 
@@ -551,6 +542,15 @@ namespace com.savour.games
         /// </summary>
         public bool Solve(ref int[,] platform)
         {
+            for (int i = 0; i < 9; i++)
+            {
+                for (int j = 0; j < 9; j++)
+                {
+                    // midStore starts as plain ints, so 0 marks an empty cell until SolveForCube
+                    // swaps in a candidate list.
+                    midStore[i, j] = platform[i, j];
+                }
+            }
 
             int[,] cubo = new int[3, 3];
             int[] valores = new int[9];

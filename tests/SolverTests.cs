@@ -129,6 +129,19 @@ namespace com.savour.games.tests
         }
 
         [Fact]
+        public void Solve_SameSolverAfterAnotherPuzzle_KeepsGivenCells()
+        {
+            Solver solver = new Solver();
+            int[,] tablero = Tablero(Facil);
+            Assert.True(solver.Solve(ref tablero));
+
+            tablero = Tablero(Dificil);
+            solver.Solve(ref tablero);
+            // The given cells are cells of the solution, so an overwritten one fails here too.
+            AssertCeldasCorrectas(tablero, DificilSolucion);
+        }
+
+        [Fact]
         public void SudokuSolution_SolvesWhereSolveStops_AndRefusesNoSolution()
         {
             bool succeeded = false;
