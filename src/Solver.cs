@@ -440,9 +440,6 @@ namespace com.savour.games
                                 //Guardamos la opción k en la celda [i,j] para probar si esto también sirve
                                 //y no ir ramificando todo el tiempo
                                 platform[i, j] = (int)tem[k];
-                                // midStore must agree with platform for the guess, otherwise the
-                                // next pass would rebuild the cell from the old list.
-                                midStore[i, j] = platform[i, j];
                                 //Intentamos de nuevo resolverlo
                                 bool tSolve = Solve(ref platform);
                                 //Si el comprobar la opción funciona, lo retornamos
