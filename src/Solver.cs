@@ -30,6 +30,9 @@ namespace com.savour.games
 
         private object[,] midStore = new object[9, 9];
         private int[,] sudoku = null;
+        // Un único generador para todas las llamadas: uno nuevo por llamada se siembra con la hora
+        // y, dentro del mismo tick, repite la misma secuencia.
+        private Random generadorAleatorio = new Random();
 
 
 
@@ -1109,9 +1112,7 @@ namespace com.savour.games
         /// <returns></returns>
         private bool GenerarNumero(int[,] tablero, List<int>[,] candidatos, out int x, out int y, out int valor)
         {
-            // A new Random is created on each call, and the default constructor seeds it from the
-            // system clock.
-            Random numeroRandom = new Random();
+            Random numeroRandom = generadorAleatorio;
             x = numeroRandom.Next(0, 9);//se coge una casilla al azar del tablero
             y = numeroRandom.Next(0, 9);
             valor = 0;
@@ -3839,7 +3840,7 @@ namespace com.savour.games
 
                     bool no = false;
                     List<int>[,] candidatos2 = Copy(candidatos);
-                    Random aleatorio = new Random();
+                    Random aleatorio = generadorAleatorio;
                     while (!no && probados.Count < 9)
                     {
                         bool todoBien = false;//No se ha podido asignar se establece como violado
