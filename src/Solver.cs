@@ -2255,15 +2255,15 @@ namespace com.savour.games
                 for (j = 0; !propagado && (j < 9); j++)
                 {
                     //Buscar en fila (j es x, y=0)
-                    if (indices[i].Equals(0))
+                    if (indices[i].Equals(_BUSCARENFILA))
                     {
                         //guardamos en posiciones las ocurrencias de cada número (1 se guarda en la posición 0, ..., 9 en la 8)
-                        posiciones = CalcularNumeroOcurrencias(0, candidatos, j, 0);
+                        posiciones = CalcularNumeroOcurrencias(_BUSCARENFILA, candidatos, j, 0);
                     }//Buscar en columna (x=0, j es y)
-                    else if (indices[i].Equals(1))
+                    else if (indices[i].Equals(_BUSCARENCOLUMNA))
                     {
                         //guardamos en posiciones las ocurrencias de cada número (1 se guarda en la posición 0, ..., 9 en la 8)
-                        posiciones = CalcularNumeroOcurrencias(1, candidatos, 0, j);
+                        posiciones = CalcularNumeroOcurrencias(_BUSCARENCOLUMNA, candidatos, 0, j);
                     }
 
                     //buscamos entre el 1 y el 9 parejas, triples y naked pairs
@@ -2293,10 +2293,10 @@ namespace com.savour.games
                                                 if ((coordenadasNuevas[0] == coordenadasDispares[0]) && (coordenadasNuevas[1] == coordenadasDispares[1]))
                                                 {
                                                     //si algún candidato a solución contiene opciones extra el Hidden Triple es de utilidad
-                                                    if ((indices[i].Equals(0) && ((candidatos[j, coordenadas1[0]].Count > 2) || (candidatos[j, coordenadas1[1]].Count > 2) || (candidatos[j, coordenadas2[0]].Count > 2) || (candidatos[j, coordenadas2[1]].Count > 2))) || ((indices[i].Equals(1) && ((candidatos[coordenadas1[0], j].Count > 2) || (candidatos[coordenadas1[1], j].Count > 2) || (candidatos[coordenadas2[0], j].Count > 2) || (candidatos[coordenadas2[1], j].Count > 2)))))
+                                                    if ((indices[i].Equals(_BUSCARENFILA) && ((candidatos[j, coordenadas1[0]].Count > 2) || (candidatos[j, coordenadas1[1]].Count > 2) || (candidatos[j, coordenadas2[0]].Count > 2) || (candidatos[j, coordenadas2[1]].Count > 2))) || ((indices[i].Equals(_BUSCARENCOLUMNA) && ((candidatos[coordenadas1[0], j].Count > 2) || (candidatos[coordenadas1[1], j].Count > 2) || (candidatos[coordenadas2[0], j].Count > 2) || (candidatos[coordenadas2[1], j].Count > 2)))))
                                                     {
                                                         //si encuentra el triple entonces borra las casillas que ya no pueden ser de esas coordenadas (ocurrencias)
-                                                        if (indices[i].Equals(0))
+                                                        if (indices[i].Equals(_BUSCARENFILA))
                                                         {
                                                             //Limpiamos los candidatos que hay en esas posiciones
                                                             candidatos[j, coordenadas1[0]].Clear();
@@ -2312,7 +2312,7 @@ namespace com.savour.games
                                                             candidatos[j, coordenadasNuevas[1]].Add(n4 + 1);
                                                         }
                                                         //Idéntico pero para column en vez de en fila
-                                                        else if (indices[i].Equals(1))
+                                                        else if (indices[i].Equals(_BUSCARENCOLUMNA))
                                                         {
                                                             candidatos[coordenadas1[0], j].Clear();
                                                             candidatos[coordenadas1[1], j].Clear();
@@ -2366,9 +2366,9 @@ namespace com.savour.games
 
                                                     vectorRecuento = RecuentoNumeroCandidatos(coordenadas1, coordenadas2, coordenadasNuevas);
                                                     //comprobamos si es algún triple
-                                                    if ((indices[i].Equals(0) && ((candidatos[j, coordenadas1[0]].Count > vectorRecuento[0]) || (candidatos[j, coordenadas1[1]].Count > vectorRecuento[1]) || (candidatos[j, coordenadas1[2]].Count > vectorRecuento[2]))) || ((indices[i].Equals(1) && ((candidatos[coordenadas1[0], j].Count > vectorRecuento[0]) || (candidatos[coordenadas1[1], j].Count > vectorRecuento[1]) || (candidatos[coordenadas1[2], j].Count > vectorRecuento[2])))))
+                                                    if ((indices[i].Equals(_BUSCARENFILA) && ((candidatos[j, coordenadas1[0]].Count > vectorRecuento[0]) || (candidatos[j, coordenadas1[1]].Count > vectorRecuento[1]) || (candidatos[j, coordenadas1[2]].Count > vectorRecuento[2]))) || ((indices[i].Equals(_BUSCARENCOLUMNA) && ((candidatos[coordenadas1[0], j].Count > vectorRecuento[0]) || (candidatos[coordenadas1[1], j].Count > vectorRecuento[1]) || (candidatos[coordenadas1[2], j].Count > vectorRecuento[2])))))
                                                     {
-                                                        if (indices[i].Equals(0))
+                                                        if (indices[i].Equals(_BUSCARENFILA))
                                                         {
                                                             // The cells of n3 and n4 are all inside
                                                             // coordenadas1, so clearing those three cells clears
@@ -2391,7 +2391,7 @@ namespace com.savour.games
                                                                 candidatos[j, coordenadasNuevas[n6]].Add(n4 + 1);
                                                             }
                                                         }
-                                                        else if (indices[i].Equals(1))
+                                                        else if (indices[i].Equals(_BUSCARENCOLUMNA))
                                                         {
                                                             candidatos[coordenadas1[0], j].Clear();
                                                             candidatos[coordenadas1[1], j].Clear();
@@ -2437,7 +2437,7 @@ namespace com.savour.games
                     xx2 = xxx1 * 3;
 
                     //Buscamos en cubo
-                    posiciones = CalcularNumeroOcurrencias(2, candidatos, xx1, xx2);
+                    posiciones = CalcularNumeroOcurrencias(_BUSCARENCUBO, candidatos, xx1, xx2);
 
                     for (n1 = 0; !propagado && (n1 < 9); n1++)
                     {
@@ -2601,13 +2601,13 @@ namespace com.savour.games
                 for (j = 0; !propagado && (j < 9); j++)
                 {
                     //Buscar en fila
-                    if (indices[i].Equals(0))
+                    if (indices[i].Equals(_BUSCARENFILA))
                     {
-                        posiciones = CalcularNumeroOcurrencias(0, candidatos, j, 0);
+                        posiciones = CalcularNumeroOcurrencias(_BUSCARENFILA, candidatos, j, 0);
                     }
-                    else if (indices[i].Equals(1))
+                    else if (indices[i].Equals(_BUSCARENCOLUMNA))
                     {
-                        posiciones = CalcularNumeroOcurrencias(1, candidatos, 0, j);
+                        posiciones = CalcularNumeroOcurrencias(_BUSCARENCOLUMNA, candidatos, 0, j);
                     }
 
                     for (k = 0; !propagado && (k < 9); k++)
@@ -2621,7 +2621,7 @@ namespace com.savour.games
                             coordenadas1 = BuscarPosiciones(indices[i], candidatos, posiciones[k], j, k + 1);
                             // The pair is only useful if one of its cells has extra candidates.
                             // This check is done once, before a partner digit is looked for.
-                            if ((indices[i].Equals(0) && ((candidatos[j, coordenadas1[0]].Count > 2) || (candidatos[j, coordenadas1[1]].Count > 2))) || ((indices[i].Equals(1) && ((candidatos[coordenadas1[0], j].Count > 2) || (candidatos[coordenadas1[1], j].Count > 2)))))
+                            if ((indices[i].Equals(_BUSCARENFILA) && ((candidatos[j, coordenadas1[0]].Count > 2) || (candidatos[j, coordenadas1[1]].Count > 2))) || ((indices[i].Equals(_BUSCARENCOLUMNA) && ((candidatos[coordenadas1[0], j].Count > 2) || (candidatos[coordenadas1[1], j].Count > 2)))))
                             {
                                 for (int l = k + 1; !propagado && (l < 9); l++)
                                 {
@@ -2635,7 +2635,7 @@ namespace com.savour.games
                                         //COndición para meter en la función de busqueda los datos mínimos necesarios
                                         if ((coordenadas1[0] == coordenadas2[0]) && (coordenadas1[1] == coordenadas2[1]))
                                         {
-                                            if (indices[i].Equals(0))
+                                            if (indices[i].Equals(_BUSCARENFILA))
                                             {
                                                 candidatos[j, coordenadas1[0]].Clear();
                                                 candidatos[j, coordenadas1[0]].Add(k + 1);
@@ -2645,7 +2645,7 @@ namespace com.savour.games
                                                 candidatos[j, coordenadas1[1]].Add(k + 1);
                                                 candidatos[j, coordenadas1[1]].Add(l + 1);
                                             }
-                                            else if (indices[i].Equals(1))
+                                            else if (indices[i].Equals(_BUSCARENCOLUMNA))
                                             {
                                                 candidatos[coordenadas1[0], j].Clear();
                                                 candidatos[coordenadas1[0], j].Add(k + 1);
@@ -2674,7 +2674,7 @@ namespace com.savour.games
                     xx1 = xxx1 * 3;
                     xx2 = xxx2 * 3;
 
-                    posiciones = CalcularNumeroOcurrencias(2, candidatos, xx1, xx2);
+                    posiciones = CalcularNumeroOcurrencias(_BUSCARENCUBO, candidatos, xx1, xx2);
 
                     for (k = 0; !propagado && (k < 9); k++)
                     {
@@ -2735,7 +2735,7 @@ namespace com.savour.games
             Boolean alineado = true;
             int aux;
             //Buscamos en fila
-            if (modoBusqueda.Equals(0))
+            if (modoBusqueda.Equals(_BUSCARENFILA))
             {
                 //se comprueba que las posiciones de x son iguales
                 for (aux = 1; aux < posiciones.GetLength(0); aux++)
@@ -2746,7 +2746,7 @@ namespace com.savour.games
                     }
                 }
             }//buscamos en columna
-            else if (modoBusqueda.Equals(1))
+            else if (modoBusqueda.Equals(_BUSCARENCOLUMNA))
             {
                 //se comprueba que las posiciones de y son iguales
                 for (aux = 1; aux < posiciones.GetLength(0); aux++)
@@ -2802,7 +2802,7 @@ namespace com.savour.games
             for (int aux = 0; !propagado && (aux < 9); aux++)
             {
                 //se comprueban las ocurrencias
-                posiciones = CalcularNumeroOcurrencias(0, candidatos, aux, 0);
+                posiciones = CalcularNumeroOcurrencias(_BUSCARENFILA, candidatos, aux, 0);
                 for (int aux2 = 0; !propagado && (aux2 < 9); aux2++)
                 {
                     //se examina para pares y triples
@@ -2815,7 +2815,7 @@ namespace com.savour.games
                         res = res * 3;
                         int res2 = 0;
                         //se comprueba la posición
-                        coordenadas = BuscarPosiciones(0, candidatos, posiciones[aux2], aux, aux2 + 1);
+                        coordenadas = BuscarPosiciones(_BUSCARENFILA, candidatos, posiciones[aux2], aux, aux2 + 1);
                         //si están alineadas 2-3 
                         if (PosicionesAlineadasCubo(coordenadas, out res2))
                         {
@@ -2845,7 +2845,7 @@ namespace com.savour.games
                 //si no se propaga con el algoritmo de fila probamos con el de columna (Box-Column)
                 if (!propagado)
                 {
-                    posiciones = CalcularNumeroOcurrencias(1, candidatos, 0, aux);
+                    posiciones = CalcularNumeroOcurrencias(_BUSCARENCOLUMNA, candidatos, 0, aux);
                     //se comprueban todos los candidatos
                     for (int aux2 = 0; !propagado && (aux2 < 9); aux2++)
                     {
@@ -2858,7 +2858,7 @@ namespace com.savour.games
                             int res2 = aux / 3;
                             res2 = res2 * 3;
                             //se comprueba la posición
-                            coordenadas = BuscarPosiciones(1, candidatos, posiciones[aux2], aux, aux2 + 1);
+                            coordenadas = BuscarPosiciones(_BUSCARENCOLUMNA, candidatos, posiciones[aux2], aux, aux2 + 1);
                             if (PosicionesAlineadasCubo(coordenadas, out res))
                             {
                                 //propagamos ya que encontramos 3 en 2 forman casillas alineadas en cubo
@@ -2915,7 +2915,7 @@ namespace com.savour.games
                 for (int aux2 = 0; !propagado && (aux2 < 3); aux2++)
                 {
                     int resColumna = aux2 * 3;
-                    posiciones = CalcularNumeroOcurrencias(2, candidatos, resFila, resColumna);
+                    posiciones = CalcularNumeroOcurrencias(_BUSCARENCUBO, candidatos, resFila, resColumna);
                     //Se comprueban las 9 posibilidades de cada casilla
                     for (int aux3 = 0; !propagado && (aux3 < 9); aux3++)
                     {
@@ -2925,7 +2925,7 @@ namespace com.savour.games
                             //se comprueba la posición de las ocurrencias
                             coordenadas = BuscarPosicionesCubo(candidatos, posiciones[aux3], resFila, resColumna, aux3 + 1);
                             //y se alinean esas posiciones en
-                            if (PosicionesAlineadas(0, coordenadas))//filas
+                            if (PosicionesAlineadas(_BUSCARENFILA, coordenadas))//filas
                             {
                                 //Si hay un valor extra en posiciones de la fila que propagamos y está en otro cubo, se propaga
                                 //el valor ya que es imposible que esté en otra columna del cubo
@@ -2944,7 +2944,7 @@ namespace com.savour.games
                                     }
                                 }
                             }
-                            else if (PosicionesAlineadas(1, coordenadas))//columnas (Igual pero con "x" en vez de con "y")
+                            else if (PosicionesAlineadas(_BUSCARENCOLUMNA, coordenadas))//columnas (Igual pero con "x" en vez de con "y")
                             {
                                 //Si hay un valor extra en posiciones de la columna que propagamos y está en otro cubo, se propaga
                                 //el valor ya que es imposible que esté en otra fila del cubo
@@ -2997,7 +2997,7 @@ namespace com.savour.games
                     kk = 0;
                     int trip1, trip2;
                     //Si encontramos un triple y su par o un par con par disjunto o un par con par en el cubo
-                    if ((candidatos[aux, aux1].Count == 3 && EstaRepetidoTriple(0, candidatos, aux, aux1, out trip1, out trip2)) || (candidatos[aux, aux1].Count == 2 && ParesDisjuntos(0, candidatos, aux, aux1, out trip1, out trip2, out kk)))
+                    if ((candidatos[aux, aux1].Count == 3 && EstaRepetidoTriple(_BUSCARENFILA, candidatos, aux, aux1, out trip1, out trip2)) || (candidatos[aux, aux1].Count == 2 && ParesDisjuntos(_BUSCARENFILA, candidatos, aux, aux1, out trip1, out trip2, out kk)))
                     {
                         //comprobamos en la misma fila si aparece en otra casilla y la borramos de dicha casilla
                         for (int aux2 = 0; aux2 < 9; aux2++)
@@ -3029,7 +3029,7 @@ namespace com.savour.games
                     if (!propagado)
                     {
                         kk = 0;
-                        if ((candidatos[aux, aux1].Count == 3 && EstaRepetidoTriple(1, candidatos, aux, aux1, out ii, out jj)) || (candidatos[aux, aux1].Count == 2 && ParesDisjuntos(1, candidatos, aux, aux1, out ii, out jj, out kk)))
+                        if ((candidatos[aux, aux1].Count == 3 && EstaRepetidoTriple(_BUSCARENCOLUMNA, candidatos, aux, aux1, out ii, out jj)) || (candidatos[aux, aux1].Count == 2 && ParesDisjuntos(_BUSCARENCOLUMNA, candidatos, aux, aux1, out ii, out jj, out kk)))
                         {
                             for (int aux2 = 0; aux2 < 9; aux2++)
                             {
@@ -3159,7 +3159,7 @@ namespace com.savour.games
                             int rez;
                             // res is the column of the later cell in the row that holds the same
                             // pair.
-                            if (EstaRepetido(0, candidatos, i, j, out res))
+                            if (EstaRepetido(_BUSCARENFILA, candidatos, i, j, out res))
                             //borramos los candidatos de las demás posiciones de la fila
                             {
                                 //Recorre la fila comprobando si están los candidatos aparecen en LA FILA, y si es así los borra.
@@ -3183,7 +3183,7 @@ namespace com.savour.games
                             if (!propagado)
                             {
                                 //Si no ha podido propagar en la fila, comprobamos si está repetido en la misma columna
-                                if (EstaRepetido(1, candidatos, i, j, out res))
+                                if (EstaRepetido(_BUSCARENCOLUMNA, candidatos, i, j, out res))
                                 //borramos los candidatos de las demás posiciones de la fila
                                 {
                                     //Recorre la COLUMNA comprobando si están los candidatos aparecen en LA COLUMNA, y si es así los borra.
@@ -3275,7 +3275,7 @@ namespace com.savour.games
             for (int aux = 0; !propagado && (aux < 9); aux++)
             {
                 //Cantidad de apariciones de cada número [uno, dos,..]
-                posiciones = CalcularNumeroOcurrencias(0, candidatos, aux, 0);
+                posiciones = CalcularNumeroOcurrencias(_BUSCARENFILA, candidatos, aux, 0);
                 //probar para el 1-9
                 for (int aux2 = 0; !propagado && (aux2 < 9); aux2++)
                 {
@@ -3283,7 +3283,7 @@ namespace com.savour.games
                     if (posiciones[aux2] == 1)
                     {
                         //buscamos las coordenadas donde aparecen esos datos
-                        coordenadas = BuscarPosiciones(0, candidatos, posiciones[aux2], aux, aux2 + 1);
+                        coordenadas = BuscarPosiciones(_BUSCARENFILA, candidatos, posiciones[aux2], aux, aux2 + 1);
                         //si se cumple que lo que hay en candidatos todavía no es una solución entonces...
                         if (candidatos[aux, coordenadas[0]].Count > 1)
                         {
@@ -3298,7 +3298,7 @@ namespace com.savour.games
                 if (!propagado)//comprobar en columna
                 {
                     //Examinar todas las incognitas en columna, para el 1-9, el 2-9..
-                    posiciones = CalcularNumeroOcurrencias(1, candidatos, 0, aux);
+                    posiciones = CalcularNumeroOcurrencias(_BUSCARENCOLUMNA, candidatos, 0, aux);
                     //for para cada número... 1, 2,..
                     for (int aux2 = 0; !propagado && (aux2 < 9); aux2++)
                     {
@@ -3306,7 +3306,7 @@ namespace com.savour.games
                         if (posiciones[aux2] == 1)
                         {
                             //buscamos las coordenadas donde aparecen esos datos
-                            coordenadas = BuscarPosiciones(1, candidatos, posiciones[aux2], aux, aux2 + 1);
+                            coordenadas = BuscarPosiciones(_BUSCARENCOLUMNA, candidatos, posiciones[aux2], aux, aux2 + 1);
                             //si se cumple que lo que hay en candidatos todavía no es una solución entonces...
                             if (candidatos[coordenadas[0], aux].Count > 1)
                             {
@@ -3330,7 +3330,7 @@ namespace com.savour.games
                     {
                         int res = i * 3;
                         int res2 = j * 3;
-                        posiciones = CalcularNumeroOcurrencias(2, candidatos, res, res2);
+                        posiciones = CalcularNumeroOcurrencias(_BUSCARENCUBO, candidatos, res, res2);
                         //comprobamos todas las incognitas
                         for (int x = 0; !propagado && (x < 9); x++)
                         {
