@@ -405,10 +405,9 @@ namespace com.savour.games
             sudoku = (int[,])platform.Clone();
 
             bool Solved = Solve(ref platform);
-            int veces = 0;
 
             //Si no se consigue resolver por una técnica comenzamos la fuerza bruta
-            if ((!Solved) && (veces < 81))
+            if (!Solved)
             {
                 // Snapshots of both the grid and midStore are taken after the first Solve. Every
                 // guess starts from that reduced state rather than from the caller's grid.
@@ -479,7 +478,6 @@ namespace com.savour.games
                         }
                     }
                 }
-                veces = veces + 1;
             }
             // Reached only when no guess worked (or none was needed), so this reports the result
             // of the first Solve.
@@ -493,9 +491,7 @@ namespace com.savour.games
         /// <param name="platform">The platform player usually (tA).</param>
         public void PartialSolve(ref int[,] platform)
         {
-            // This array is overwritten by every SliceCube call below; the initial allocation is
-            // never read.
-            int[,] cube = new int[3, 3];
+            int[,] cube;
             //Pasamos por cada uno de los cubos
             cube = SliceCube(0, 2, 0, 2, ref platform);
             SolveForCube(0, 0, ref platform, ref cube);
@@ -552,8 +548,6 @@ namespace com.savour.games
                 }
             }
 
-            int[,] cubo = new int[3, 3];
-            int[] valores = new int[9];
             object nn = null;//
             object[,] testCube = new object[3, 3];
             bool isInCube;
@@ -562,7 +556,6 @@ namespace com.savour.games
             // before the first pass.
             int vueltas = -1;
             int antes = 0;
-            int contador = 0;
             int tamLista;
             int actual;
             ArrayList aux;
@@ -671,7 +664,6 @@ namespace com.savour.games
 
                 //We copy the current state of the solution to the original board
                 CopyPartialSolution(ref platform, ref midStore);
-                contador = contador + 1;
 
                 //Procesamos las filas
                 for (int i = 0; i < 9; i++)
@@ -731,7 +723,7 @@ namespace com.savour.games
                             int tempc = (int)nn;
                             if (tempc != 0)//we copy to platform
                             {
-                                platform[i, j] = (int)midStore[i, j];
+                                platform[i, j] = tempc;
                             }
                         }
                     }
@@ -824,9 +816,7 @@ namespace com.savour.games
                     }
                 }
             }
-            // The post-increment does not change the returned value; the count before the
-            // increment is returned.
-            return epp++;
+            return epp;
         }
 
         /// <summary>
@@ -1112,9 +1102,8 @@ namespace com.savour.games
         /// <returns></returns>
         private bool GenerarNumero(int[,] tablero, List<int>[,] candidatos, out int x, out int y, out int valor)
         {
-            Random numeroRandom = generadorAleatorio;
-            x = numeroRandom.Next(0, 9);//se coge una casilla al azar del tablero
-            y = numeroRandom.Next(0, 9);
+            x = generadorAleatorio.Next(0, 9);//se coge una casilla al azar del tablero
+            y = generadorAleatorio.Next(0, 9);
             valor = 0;
 
             bool acabado = false;
@@ -1128,7 +1117,7 @@ namespace com.savour.games
                     {
                         if (candidatos[x, y].Count > 0)//si hay candidatos en la casilla
                         {
-                            int random = numeroRandom.Next(0, candidatos[x, y].Count);
+                            int random = generadorAleatorio.Next(0, candidatos[x, y].Count);
                             valor = candidatos[x, y][random];//se selecciona un candidato al azar de los que hay en la lista
                             acabado = true;
                         }
@@ -1142,8 +1131,8 @@ namespace com.savour.games
                     }
                     else
                     {
-                        x = numeroRandom.Next(0, 9);//si la casilla no estaba vacía se obtienen nuevos valores
-                        y = numeroRandom.Next(0, 9);
+                        x = generadorAleatorio.Next(0, 9);//si la casilla no estaba vacía se obtienen nuevos valores
+                        y = generadorAleatorio.Next(0, 9);
                     }
                 }
             }
@@ -1732,12 +1721,10 @@ namespace com.savour.games
         /// <returns>Números de ocurrencias que cada uno de los candidatos dependiendo de la posición en la que haya búsqueda (fila, columna o cubo).</returns>
         private int[] CalcularNumeroOcurrencias(int modoBusqueda, List<int>[,] candidatos, int fila, int columna)
         {
-            int[] ocurrencias;
+            int[] ocurrencias = new int[9];
             int contador;
             int aux;
             int aux2;
-            int[] aux3 = new int[9];
-            ocurrencias = aux3;
 
             //buscamos en fila
             if (modoBusqueda.Equals(_BUSCARENFILA))
@@ -2233,8 +2220,6 @@ namespace com.savour.games
             int i, j, k;
             int n1, n3, n4, n5, n6;
             int[] indices = new int[2];
-            indices[0] = 0;
-            indices[1] = 1;
             int[] vectorRecuento;
             int xx1, xx2;
             int[,] coordenadasBi1;
@@ -2587,8 +2572,6 @@ namespace com.savour.games
             int[,] coordenadasBi2;
 
             int[] indices = new int[2];
-            indices[0] = 0;
-            indices[1] = 1;
             int xx1, xx2;
 
             int xxx1, xxx2;
@@ -2984,7 +2967,6 @@ namespace com.savour.games
         private bool ResolverNakedTriple(ref List<int>[,] candidatos, out int incDificultad)
         {
             bool propagado = false;
-            incDificultad = 0;
             incDificultad = 0;
             //comprobamos todas las casillas del sudoku
             int ii, jj, cc, kk;
@@ -3492,10 +3474,9 @@ namespace com.savour.games
                             while (esUnica && (posibilidades < candidatos[x, y].Count))
                             {
                                 //Copiamos todas las posibilidades de solución
-                                List<int>[,] copiaCandidatos = new List<int>[9, 9];
                                 // A deep copy is needed, because every branch must start from the
                                 // same lists while propagation changes them in place.
-                                copiaCandidatos = Copy(candidatos);
+                                List<int>[,] copiaCandidatos = Copy(candidatos);
                                 //Borramos todas las posibilidades salvo la que queremos probar ahora
                                 //y actualizamos dicha posibilidad concreta
                                 copiaCandidatos[x, y].Clear();
@@ -3557,7 +3538,6 @@ namespace com.savour.games
             //Para cada casilla vacía  da solución se calculan los posibles candidatos, 
             //es decir, es una opción de solución que no viola ninguna de las reglas del sudoku, esos posibles candidatos puede ser
             //que fueran obtenidos por otro lado, pero no está en las tres reglas esenciales del sudoku (cubo, fila y columna)
-            bool confirmado = true;
             for (int ii = 0; ii < 9; ii++)
             {
                 for (int jj = 0; jj < 9; jj++)
@@ -3566,7 +3546,7 @@ namespace com.savour.games
                     {
                         candidatos[ii, jj].Clear();
                         candidatos[ii, jj].Add(tableroInicial[ii, jj]);
-                        confirmado = ActualizarCandidatos(ref candidatos, ii, jj, tableroInicial[ii, jj]);
+                        ActualizarCandidatos(ref candidatos, ii, jj, tableroInicial[ii, jj]);
                     }
                 }
             }
@@ -3597,9 +3577,6 @@ namespace com.savour.games
         private int Resolver(int[,] sudokuInicial, List<int>[,] candidatos, out int[,] solucion, out int dificultad)
         {
             //SE COPIA EL TABLERO INICIAL
-            solucion = new int[9, 9];
-            // This copy replaces the array allocated just above, and sudokuInicial is never
-            // written to.
             solucion = CopiarTablero(sudokuInicial);      // Se copia para no modificar                
 
             bool propagado = true;
@@ -3704,7 +3681,7 @@ namespace com.savour.games
                 //Calculamos los candidatos
                 if (valor != 0)
                 {
-                    bool confirmado = ActualizarCandidatos(ref candidatos, x, y, valor);
+                    ActualizarCandidatos(ref candidatos, x, y, valor);
                 }
             }
         }
@@ -3793,8 +3770,6 @@ namespace com.savour.games
         /// <returns>Un sudoku con nuevas soluciones en casillas vacías.</returns>
         public int[,] Generate()
         {
-            int sols = 0;
-
             //Guardaremos las posiciones en la que no se puede meter un número, pero que 
             //pueden existir números en posiciones previas que hagan un error. Por lo que 
             //si no se puede generar en una posición tendremos que volver a tratar la posición
@@ -3805,13 +3780,11 @@ namespace com.savour.games
             List<int>[,] candidatos = Initialise();
             bool atorado = false;
             List<int> probados = new List<int>();
-            List<int> probados2 = new List<int>();
 
             for (int xx = 0; xx < 9; xx++)
             {
                 for (int yy = 0; yy < 9; yy++)
                 {
-                    sols++;
                     // probados is reset for each cell, so values that failed at one position can
                     // be tried again at the next.
                     probados = new List<int>();
@@ -3826,7 +3799,7 @@ namespace com.savour.games
                         yy = 0;//primera columna
 
                         //Marcar en candidatos la fila y a cero, variable locales?
-                        bool borra = guardarPos.TryGetValue(xx + "" + yy, out candidatos);
+                        guardarPos.TryGetValue(xx + "" + yy, out candidatos);
                         // Clearing starts at the restored row, so all cells from there to the end
                         // must be filled again.
                         for (int hh = xx; hh < 9; hh++)
@@ -3840,16 +3813,15 @@ namespace com.savour.games
 
                     bool no = false;
                     List<int>[,] candidatos2 = Copy(candidatos);
-                    Random aleatorio = generadorAleatorio;
                     while (!no && probados.Count < 9)
                     {
                         bool todoBien = false;//No se ha podido asignar se establece como violado
-                        int valor = aleatorio.Next(1, 10);
+                        int valor = generadorAleatorio.Next(1, 10);
                         // Redraw until the value has not been tried yet. This always ends, because
                         // the outer loop stops once all 9 have been tried.
                         while (probados.Contains(valor))
                         {
-                            valor = aleatorio.Next(1, 10);
+                            valor = generadorAleatorio.Next(1, 10);
                         }
 
                         // Check reads the grid as it is now, so cells already cleared by
@@ -4029,7 +4001,6 @@ namespace com.savour.games
         /// <param name="cube"></param>
         private void SolveForCube(int row, int col, ref int[,] platform, ref int[,] cube)
         {
-            int[,] temp = new int[9, 9];
             bool ok = false;
             ArrayList available = new ArrayList();
             for (int ii = row; ii <= 2 + row; ii++)
@@ -4079,8 +4050,8 @@ namespace com.savour.games
                         {
                             // Writing to platform at once means cells later in the same box see
                             // this value in their row and column checks.
-                            platform[ii, jj] = (int)available.ToArray()[0];
-                            midStore[ii, jj] = (int)available.ToArray()[0];
+                            platform[ii, jj] = (int)available[0];
+                            midStore[ii, jj] = (int)available[0];
                         }
                         else
                         {
