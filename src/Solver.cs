@@ -102,7 +102,7 @@ namespace com.savour.games
                     ar = (ArrayList)data[row, i];
 
                     //matriz de casillas en la misma fila que tengan los mismos candidatos
-                    Hashtable samers = new Hashtable();
+                    Hashtable repetidos = new Hashtable();
                     for (int j = data.GetLowerBound(0); j <= data.GetUpperBound(0); j++)
                     {
                         if ((i != j) && (data[row, j] is ArrayList))//Sólo si no es la celda actual y si es un arrayList también
@@ -111,29 +111,29 @@ namespace com.savour.games
                             //Sólo si tiene el mismo número de candidatos vamos a comprobar si son iguales o no
                             if (ss.Count == ar.Count)
                             {
-                                bool itissam = true;
+                                bool sonIguales = true;
                                 for (int ssi = 0; ssi < ss.Count; ssi++)
                                 {
                                     if ((int)ss[ssi] != (int)ar[ssi])
                                     {//con que un candidato sea distinto ya no soy iguales
-                                        itissam = false;
+                                        sonIguales = false;
                                         break;
                                     }
                                 }
-                                if (itissam)
+                                if (sonIguales)
                                 {//entonces guardamos en la hash el par fila/columna de posición
-                                    samers.Add(row + "" + j, (row + "" + j));
+                                    repetidos.Add(row + "" + j, (row + "" + j));
                                 }
                             }
                         }
                     }
                     //Si el número de veces que ocurre el palote viene a ser el número de coincidencias que comentaba antes
-                    if (samers.Count + 1 == ar.Count)
+                    if (repetidos.Count + 1 == ar.Count)
                     {
                         for (int z = data.GetLowerBound(0); z <= data.GetUpperBound(0); z++)
                         {
                             //Borramos aquellos candidatos que no están en la posición en la que son iguales
-                            if ((z != i) && (!samers.ContainsKey(row + "" + z)))
+                            if ((z != i) && (!repetidos.ContainsKey(row + "" + z)))
                             {
                                 if (data[row, z] is ArrayList)
                                 {
@@ -217,19 +217,19 @@ namespace com.savour.games
                                         //Si son el mismo número de candidatos, vamos a comprobar si son los mismos o no
                                         if (ss.Count == ar.Count)
                                         {
-                                            bool itissam = true;
+                                            bool sonIguales = true;
                                             //Recorremos ambos ArrayList
                                             for (int ssi = 0; ssi < ss.Count; ssi++)
                                             {
                                                 //Si uno de los dos candidatos es distinto salimos del bucle, ya no nos sirve, dejamos de comprobar
                                                 if ((int)ss[ssi] != (int)ar[ssi])
                                                 {
-                                                    itissam = false;
+                                                    sonIguales = false;
                                                     break;
                                                 }
                                             }
-                                            //Si itisSam queda a true quiere decir que los candidatos son iguales
-                                            if (itissam)
+                                            //Si sonIguales queda a true quiere decir que los candidatos son iguales
+                                            if (sonIguales)
                                             {
                                                 //En la hash que hemos creado guardamos la posición que tienen dicho candidato
                                                 //así cuando vayamos a borrar los candidatos que se repiten podemos comprobar primero si estamos en esa posición
@@ -321,7 +321,7 @@ namespace com.savour.games
                     ar = (ArrayList)data[i, col];
 
                     //matriz de casillas en la misma fila que tengan los mismos candidatos
-                    Hashtable samers = new Hashtable();
+                    Hashtable repetidos = new Hashtable();
                     for (int j = data.GetLowerBound(0); j <= data.GetUpperBound(0); j++)
                     {
                         if ((i != j) && (data[j, col] is ArrayList))//Sólo si no es la celda actual y si es un arrayList también
@@ -330,29 +330,29 @@ namespace com.savour.games
                             //Sólo si tiene el mismo número de candidatos vamos a comprobar si son iguales o no
                             if (ss.Count == ar.Count)
                             {
-                                bool itissam = true;
+                                bool sonIguales = true;
                                 for (int ssi = 0; ssi < ss.Count; ssi++)
                                 {
                                     if ((int)ss[ssi] != (int)ar[ssi])
                                     {//con que un candidato sea distinto ya no soy iguales
-                                        itissam = false;
+                                        sonIguales = false;
                                         break;
                                     }
                                 }
-                                if (itissam)
+                                if (sonIguales)
                                 {//entonces guardamos en la hash el par fila/columna de posición
-                                    samers.Add(j + "" + col, (j + "" + col));
+                                    repetidos.Add(j + "" + col, (j + "" + col));
                                 }
                             }
                         }
                     }
                     //Si el número de veces que ocurre el palote viene a ser el número de coincidencias que comentaba antes
-                    if (samers.Count + 1 == ar.Count)
+                    if (repetidos.Count + 1 == ar.Count)
                     {
                         for (int z = data.GetLowerBound(0); z <= data.GetUpperBound(0); z++)
                         {
                             //Borramos aquellos candidatos que no están en la posición en la que son iguales
-                            if ((z != i) && (!samers.ContainsKey(z + "" + col)))
+                            if ((z != i) && (!repetidos.ContainsKey(z + "" + col)))
                             {
                                 if (data[z, col] is ArrayList)
                                 {
@@ -551,7 +551,7 @@ namespace com.savour.games
             object nn = null;//
             object[,] testCube = new object[3, 3];
             bool isInCube;
-            object it = null;
+            object cell = null;
             // vueltas starts at -1 and antes at 0, so the "no progress" test cannot stop the loop
             // before the first pass.
             int vueltas = -1;
@@ -559,7 +559,7 @@ namespace com.savour.games
             int tamLista;
             int actual;
             ArrayList aux;
-            int tOP;
+            int cubeValue;
 
             //Mientras que nos queden números por resolver
             //Hasta que no consigamos resolverlo en dos repeticiones seguidas, seguimos
@@ -573,16 +573,16 @@ namespace com.savour.games
                 {
                     for (int j = 0; j < 9; j++)
                     {
-                        //we copy the possible values at the current cell into hol
-                        it = midStore[i, j];
+                        //we copy the possible values at the current cell into cell
+                        cell = midStore[i, j];
                         //we create a list to store the possible values
                         ArrayList possibleValuesAtCell1 = null;
 
                         //if our product is an arrayList (it contains various possibilities),
-                        //we copy it from hol into possibleValuesAtCell1
-                        if (it is ArrayList)
+                        //we copy it from cell into possibleValuesAtCell1
+                        if (cell is ArrayList)
                         {
-                            possibleValuesAtCell1 = (ArrayList)it;
+                            possibleValuesAtCell1 = (ArrayList)cell;
                         }
 
                         //as long as we still find cells with various possibilities
@@ -602,11 +602,11 @@ namespace com.savour.games
                                 for (int cuboi = testCube.GetLowerBound(0); cuboi <= testCube.GetUpperBound(0); cuboi++)
                                 {
                                     //columnas del cubo
-                                    for (int cubo1 = testCube.GetLowerBound(1); cubo1 <= testCube.GetUpperBound(1); cubo1++)
+                                    for (int cuboj = testCube.GetLowerBound(1); cuboj <= testCube.GetUpperBound(1); cuboj++)
                                     {
-                                        //Guardamos el valor que hay en la posición actual [cuboi, cubo1] en el midStore
-                                        nn = testCube[cuboi, cubo1];
-                                        tOP = GetValue(nn);
+                                        //Guardamos el valor que hay en la posición actual [cuboi, cuboj] en el midStore
+                                        nn = testCube[cuboi, cuboj];
+                                        cubeValue = GetValue(nn);
                                         // Empty cells (0, null or anything that is neither int nor
                                         // list) say nothing about the candidate and are skipped.
                                         if (IsEmpty(nn))//if cell is empty -> pass
@@ -615,7 +615,7 @@ namespace com.savour.games
                                         {
                                             //If the possibility we are comparing is the same as the actual set value then
                                             //it cannot be the same cell.
-                                            if (tOP == (int)possibleValuesAtCell1[poss])
+                                            if (cubeValue == (int)possibleValuesAtCell1[poss])
                                             {
                                                 isInCube = true;
                                                 // The break leaves only the inner column loop. The
@@ -802,7 +802,7 @@ namespace com.savour.games
         /// <returns>SudokuRank->Number (0 <= this >= 81)</returns>
         private int GetNonEmpty(int[,] data)
         {
-            int epp = 0;
+            int noVacias = 0;
             //Se zarandea cada unas de las filas
             for (int i = data.GetLowerBound(0); i <= data.GetUpperBound(0); i++)
             {
@@ -812,11 +812,11 @@ namespace com.savour.games
                     //Si en una casilla hay un valor, se suma 1
                     if (data[i, j] > 0)
                     {
-                        epp++;
+                        noVacias++;
                     }
                 }
             }
-            return epp;
+            return noVacias;
         }
 
         /// <summary>
@@ -2804,15 +2804,15 @@ namespace com.savour.games
                         {
                             //propagamos ya que encontramos 3 en 2 forman casillas alineadas en cubo
                             //pasamos por las 9 casillas del cubo
-                            for (int paco = 0; paco < 9; paco++)
+                            for (int casilla = 0; casilla < 9; casilla++)
                             {
                                 // Example: row 4 with the digit at columns {6,8} gives box rows 3
                                 // to 5 and columns 6 to 8, and the digit is removed from rows 3
                                 // and 5 there.
-                                int x1 = res + paco % 3;
+                                int x1 = res + casilla % 3;
                                 if (x1 != aux)
                                 {
-                                    int y1 = res2 + paco / 3;
+                                    int y1 = res2 + casilla / 3;
                                     if (candidatos[x1, y1].Contains(aux2 + 1))
                                     {
                                         //si es un candidato se borra de las posibles soluciones
@@ -2846,12 +2846,12 @@ namespace com.savour.games
                             {
                                 //propagamos ya que encontramos 3 en 2 forman casillas alineadas en cubo
                                 //pasamos por las 9 casillas del cubo
-                                for (int paco = 0; paco < 9; paco++)
+                                for (int casilla = 0; casilla < 9; casilla++)
                                 {
-                                    int y1 = res2 + paco / 3;
+                                    int y1 = res2 + casilla / 3;
                                     if (y1 != aux)
                                     {
-                                        int x1 = res + paco % 3;
+                                        int x1 = res + casilla % 3;
                                         if (candidatos[x1, y1].Contains(aux2 + 1))
                                         {
                                             //si es un candidato se borra de las posibles soluciones
